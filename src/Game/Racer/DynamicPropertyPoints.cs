@@ -1,0 +1,9 @@
+using System;
+
+namespace Game.Racer
+{
+    [Serializable]
+    public class DynamicPropertyPoints
+    {
+    }
+}
