@@ -35,6 +35,7 @@ public class TestGhost : MonoBehaviour
         _record = true;
         enabled = true;
         
+        StopAllCoroutines();
         if (_synchronizer != null)
             Synchronizer.DestroySynchronizer(_synchronizer);
 

@@ -46,11 +46,11 @@ public class MonoBehaviour
 {
     public GameObject gameObject;
     public bool enabled = true;
-    internal IEnumerator routine;
-    internal float wait = float.PositiveInfinity;
+    internal Dictionary<IEnumerator, float> routines = new();
     public GameObject transform => gameObject;
     public T GetComponent<T>() where T : MonoBehaviour => (T)Engine.Behaviours.Find(b => b.gameObject == gameObject && b is T);
-    public void StartCoroutine(IEnumerator routine) => (this.routine, wait) = (routine, 0);
+    public void StartCoroutine(IEnumerator routine) => routines[routine] = 0;
+    public void StopAllCoroutines() => routines.Clear();
     public static void Destroy(GameObject gameObject) => Engine.Behaviours.RemoveAll(b => b.gameObject == gameObject);
 }
 
@@ -75,8 +75,9 @@ public static class Engine
         {
             if (behaviour.enabled)
                 behaviour.GetType().GetMethod("FixedUpdate", Private)?.Invoke(behaviour, null);
-            if ((behaviour.wait -= Time.deltaTime) <= 0)
-                behaviour.wait = behaviour.routine.MoveNext() ? ((WaitForSeconds)behaviour.routine.Current).seconds : float.PositiveInfinity;
+            foreach (var routine in behaviour.routines.Keys.ToList())
+                if ((behaviour.routines[routine] -= Time.deltaTime) <= 0)
+                    behaviour.routines[routine] = routine.MoveNext() ? ((WaitForSeconds)routine.Current).seconds : float.PositiveInfinity;
         }
     }
 }
