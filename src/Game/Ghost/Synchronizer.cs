@@ -40,7 +40,7 @@ namespace Game.Ghost
                     return;
                 }
                 _modifiers.Remove(name);
-                player.EndAction?.Invoke();
+                player.EndAction();
             };
         }
 
@@ -50,7 +50,7 @@ namespace Game.Ghost
             if (_wait > 0)
                 return;
             _wait += _interval;
-            if (_modifiers.Count == 0 && _provider != null)
+            if (_modifiers.Count == 0)
                 _ghost.Frames.Add(_provider());
             foreach (var modifier in _modifiers.Values.ToList())
                 modifier();
