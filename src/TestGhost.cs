@@ -121,9 +121,8 @@ public class TestGhost : MonoBehaviour
 
     public void ApplyGhostFrame(FrameProperties frame)
     {
-        var ghostFrame = frame;
         // Frames carry only X and Z, so height is pinned to zero.
-        transform.position = new Vector3(ghostFrame.PositionX, 0.0f, ghostFrame.PositionZ);
+        transform.position = new Vector3(frame.PositionX, 0.0f, frame.PositionZ);
     }
 
     public FrameProperties GetFrame()
